@@ -137,7 +137,7 @@ public class ButtonController : InputBase
     }
     public void ColoringPrev()
     {
-     
+        Coloring.Instance.PrevLevel();
     }
     public void ButtonTableYes()
     {

@@ -200,7 +200,7 @@ public class ColorMixing : BaseController
        
     }
 
-    private void Efects()
+    public void Efects()
     {
         int n = 4;
         float second1 = 0.3f;
@@ -381,6 +381,12 @@ public class ColorMixing : BaseController
 
 
 
+    }
+
+    private void ErrorActivation()
+    {
+        AudioController.PlaySound(no.clip);
+        peppaAnimationsObject.GetComponent<Animations>().PlayAnimationNo();
     }
 
     private bool ChackColorFinish(int num1, int num2)

@@ -1,0 +1,57 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// A Galery sticker: face down on the table until bought, then its face. A touch picks it up for
+/// Galery to drag; dropped off the table, it goes back.
+/// </summary>
+public class Sticker : InputBase {
+
+	public int numberSprite;
+	public int NumberSprite
+	{
+		get { return numberSprite; }
+		set { numberSprite = value; }
+	}
+	Sprite sprite1;
+	Sprite sprite2;
+	bool open;
+
+	public void ChangeSprite1 (Sprite value)
+	{
+		sprite1 = value;
+		if (!open)
+			GetComponent<SpriteRenderer> ().sprite = value;
+	}
+
+	public void ChangeSprite2 (Sprite value)
+	{
+		sprite2 = value;
+		if (open)
+			GetComponent<SpriteRenderer> ().sprite = value;
+	}
+
+	public void OpenSticker ()
+	{
+		open = true;
+		GetComponent<SpriteRenderer> ().sprite = sprite2;
+	}
+
+	public override bool OnTouchDown (Vector2 point)
+	{
+		Galery.Instance.CurentSticker = gameObject;
+		Galery.Instance.GameProcess = 1;
+		return true;
+	}
+
+	// Off the table means farther than 3 units from its centre, beyond the pile's spread.
+	public void CheckPositions ()
+	{
+		Vector3 center = Galery.Instance.PointCenter.transform.position;
+		if (Vector2.Distance (transform.position, center) > 3f) {
+			transform.DOMove (new Vector3 (center.x, center.y, transform.position.z), 0.3f).SetEase (Ease.OutCirc);
+		}
+		Galery.Instance.CurentSticker = null;
+		Galery.Instance.GameProcess = 0;
+	}
+}

@@ -1,0 +1,100 @@
+// Stand-in for the UnityEngine game engine API (not available here): Time, Application, RuntimePlatform,
+// Screen, Debug (lines on Console.Out), TextAsset, the HideInInspector attribute, and the
+// UnityEngine.SceneManagement namespace.
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>Advanced by EngineLoop.Step, a fixed 1/60 s a frame.</summary>
+    public static class Time
+    {
+        public static float time { get; internal set; }
+        public static float deltaTime { get; internal set; } = EngineLoop.FrameTime;
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+        LinuxEditor = 16
+    }
+
+    public static class Application
+    {
+        /// <summary>A desktop player: the game sets up no ad units there.</summary>
+        public static RuntimePlatform platform
+        {
+            get { return RuntimePlatform.LinuxPlayer; }
+        }
+
+        public static void OpenURL(string url)
+        {
+            Console.Out.WriteLine("OpenURL: " + url);
+        }
+    }
+
+    /// <summary>A 16:9 screen of 1280x720 pixels.</summary>
+    public static class Screen
+    {
+        public static int width
+        {
+            get { return 1280; }
+        }
+
+        public static int height
+        {
+            get { return 720; }
+        }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.Out.WriteLine(Text(message));
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.Out.WriteLine("Warning: " + Text(message));
+        }
+
+        static string Text(object message)
+        {
+            return message == null ? "Null" : message.ToString();
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        readonly string content;
+
+        public TextAsset(string text)
+        {
+            content = text;
+        }
+
+        public string text
+        {
+            get { return content; }
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    // Only here so that the namespace UnityEngine.SceneManagement exists (the game imports it).
+    public static class SceneManager
+    {
+    }
+}
