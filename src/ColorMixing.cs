@@ -358,9 +358,13 @@ public class ColorMixing : BaseController
                                                 .OnComplete(() =>
                                                 {
                                                 // Re-enables input only after the wrong-mix shake
-                                                // finishes.
+                                                // finishes, with an empty mixing bucket and no picks
+                                                // counted, so ClickToBucket takes a new round.
                                                 radioAnimations = false;
                                                     radioBuckets = false;
+                                                    fillProcess = 0;
+                                                    colorGeneralBucket1.GetComponent<SpriteRenderer>().color = new Color32(0, 0, 0, 0);
+                                                    colorGeneralBucket2.GetComponent<SpriteRenderer>().color = new Color32(0, 0, 0, 0);
                                                 });
 
                                             });

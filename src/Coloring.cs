@@ -318,11 +318,10 @@ public class Coloring : BaseController
                 if (arrayObjectColor[j].GetComponent<ElementColorTable>().NumberColor == arrayPepaElements[level].arrayColorNum[i])
                 {
                    
-                     // Each matching part fades to its target in 0.2 s; any finished tween enables
-                     // the help button.
+                     // Each matching part fades to its target in 0.2 s; the help button is enabled
+                     // with the taps, after the fade back, so a hint can't kill the fade's tweens.
                      elements[i].GetComponent<SpriteRenderer>().DOColor(arrayObjectColor[j].GetComponent<ElementColorTable>().Color32pn, 0.2f).SetEase(Ease.OutCirc).OnComplete(() =>
                         {
-                            buttonHelp.GetComponent<BoxCollider2D>().enabled = true;
                         });
                         
                     
@@ -342,6 +341,7 @@ public class Coloring : BaseController
                     if (k == elements.Length - 1)
                     {
                         COlliderElements(true);
+                        buttonHelp.GetComponent<BoxCollider2D>().enabled = true;
                         processColor = false;
                         helpRadio = false;
                     }

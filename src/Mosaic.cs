@@ -74,6 +74,7 @@ public class Mosaic : BaseController
 		finishOn = false;
 		efects = new GameObject[4];
 		tableClear.SetActive (false);
+		peppa.StopAnimations ();
 		buttonHelp.GetComponent<BoxCollider2D> ().enabled = true;
 		for (int i = 0; i < arrayButtonColor.Length; i++) {
 			arrayButtonColor [i].NumberColor = i;
