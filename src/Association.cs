@@ -271,9 +271,9 @@ public class Association : BaseController
 
     void CheckAssociation()
     {
-        // A match needs a selected card and category, and the card must lie within 0.5 units of
-        // its own target.
-        if (currentCard && numberActiveCard >= 0 && numberActiveCategorie >=0 && Vector2.Distance(arraySpriteAssociationCards[numberActiveCard].gameObject.transform.position, cards[numberActiveCategorie].arrayTransformObj[numberActiveCard].transform.position) < 0.5f)
+        // A match needs a selected category and a held card of it (a card of another pile shares
+        // its numbers), and the card must lie within 0.5 units of its own target.
+        if (currentCard && numberActiveCard >= 0 && numberActiveCategorie >=0 && currentCard.transform == cards[numberActiveCategorie].arrayTransformObj[numberActiveCard] && Vector2.Distance(arraySpriteAssociationCards[numberActiveCard].gameObject.transform.position, cards[numberActiveCategorie].arrayTransformObj[numberActiveCard].transform.position) < 0.5f)
         {
             InclusionCard(numberActiveCard);
             AudioController.PlaySound(soundsClick.clip);

@@ -99,6 +99,8 @@ public class Galery : BaseController {
 	{
 		
 		textCoins.text = " "+MoneyController.Instance.Cash.ToString ()+" ";
+		add.SetActive (MoneyController.Instance.Cash >= 25);
+		notCoins.SetActive (!add.activeSelf);
 		// Both arrays are sized to 20, matching the 20 sticker kinds that CreateSticker picks from
 		// with Random.Range(0, 20). The sprite arrays, slot positions and count indicators must
 		// hold at least 20 entries each.

@@ -37,8 +37,11 @@ public class Sticker : InputBase {
 		GetComponent<SpriteRenderer> ().sprite = sprite2;
 	}
 
+	// An opened sticker lies in its album slot and stays there.
 	public override bool OnTouchDown (Vector2 point)
 	{
+		if (open)
+			return false;
 		Galery.Instance.CurentSticker = gameObject;
 		Galery.Instance.GameProcess = 1;
 		return true;
