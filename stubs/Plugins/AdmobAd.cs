@@ -11,13 +11,10 @@ public class AdmobAd
 {
     public enum BannerAdType
     {
-        Universal_Banner_320x50
     }
 
     public enum AdLayout
     {
-        Top_Centered,
-        Bottom_Centered
     }
 
     private static AdmobAd instance;

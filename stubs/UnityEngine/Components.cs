@@ -219,12 +219,6 @@ namespace UnityEngine
             set { localEuler = value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return localEulerAngles; }
-            set { localEulerAngles = value; }
-        }
-
         public void Rotate(float xAngle, float yAngle, float zAngle)
         {
             localEuler = localEuler + new Vector3(xAngle, yAngle, zAngle);

@@ -62,11 +62,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
-
         /// <summary>
         /// Copies a GameObject with its children and components (or a component's whole GameObject,
         /// returning the copy's counterpart). The copy is placed at root, active, with the given

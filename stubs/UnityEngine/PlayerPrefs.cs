@@ -20,11 +20,6 @@ namespace UnityEngine
         /// </summary>
         public static string FilePath
         {
-            get
-            {
-                EnsureLoaded();
-                return path;
-            }
             set
             {
                 path = value;
