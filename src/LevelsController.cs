@@ -42,6 +42,8 @@ public class LevelsController : BaseController
 			AudioController.PlayMusic (music, music.clip, true);
 		MoneyController.Instance.Init ();
 		textCoins.text = MoneyController.Instance.Cash.ToString ();
+		sounds_btn.Init ();
+		music_btn.Init ();
 		radioSwipe = false;
 		goToBack = false;
 	}

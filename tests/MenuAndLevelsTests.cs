@@ -51,6 +51,18 @@ public class MenuAndLevelsTests : GameTest
         Tap(GameScene.MusicButtonPosition);
         Assert.True(MenuController.Instance.music.isPlaying);
         Assert.Equal(MenuController.Instance.music_btn.sprites[0], MenuController.Instance.music_btn.GetComponent<SpriteRenderer>().sprite);
+
+        Tap(GameScene.PlayButtonPosition);
+        Tap(GameScene.MenuButtonPosition);
+        Tap(GameScene.MusicButtonPosition);
+        Tap(GameScene.PlayButtonPosition);
+        sounds = LevelsController.Instance.sounds_btn;
+        music = LevelsController.Instance.music_btn;
+        Assert.Equal(sounds.sprites[2], sounds.GetComponent<SpriteRenderer>().sprite);
+        Assert.Equal(music.sprites[2], music.GetComponent<SpriteRenderer>().sprite);
+        Tap(GameScene.MusicButtonPosition);
+        Assert.True(LevelsController.Instance.music.isPlaying);
+        Assert.Equal(music.sprites[0], music.GetComponent<SpriteRenderer>().sprite);
     }
 
     [Fact]
