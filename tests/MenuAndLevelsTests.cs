@@ -85,15 +85,20 @@ public class MenuAndLevelsTests : GameTest
     }
 
     [Fact]
-    public void SmallBannerIsAskedForOnTheMenuAndHiddenWhereAGameHidesIt()
+    public void SmallBannerIsShownOnTheMenuAndHiddenWhereAGameHidesIt()
     {
-        StartGame(4, "cash=0 miniGame4=2");
-        Assert.Equal(GameManager.Scenes.Cleaning, Layout);
-        Assert.False(AdmobManager.Instance.showIfBannerReady);
+        Start("cash=0 miniGame4=2");
+        Wait(0.1f);
+        Assert.True(AdmobManager.Instance.isBannerVisible);
 
-        Tap(GameScene.MenuButtonPosition);
+        Tap(GameScene.PlayButtonPosition);
+        Assert.Contains("Ads: banner hidden", Output(() => Tap(GameScene.PlayButtonAt(4))));
+        Assert.Equal(GameManager.Scenes.Cleaning, Layout);
+        Assert.False(AdmobManager.Instance.isBannerVisible);
+
+        Assert.Contains("Ads: banner shown", Output(() => Tap(GameScene.MenuButtonPosition)));
         Assert.Equal(GameManager.Scenes.Menu, Layout);
-        Assert.True(AdmobManager.Instance.showIfBannerReady);
+        Assert.True(AdmobManager.Instance.isBannerVisible);
     }
 
     [Fact]

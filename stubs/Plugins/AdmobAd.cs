@@ -19,13 +19,6 @@ public class AdmobAd
 
     private static AdmobAd instance;
 
-    // State only recorded: nothing here changes the answers.
-    private string bannerUnitId;
-    private string interstitialUnitId;
-    private bool adsDisabled;
-    private int bannerRefreshes;
-    private bool bannerDestroyed;
-
     private AdmobAd()
     {
     }
@@ -41,19 +34,15 @@ public class AdmobAd
 
     public void Init(string bannerId, string interstitialId)
     {
-        bannerUnitId = bannerId;
-        interstitialUnitId = interstitialId;
     }
 
     public void LoadBannerAd(BannerAdType adType, AdLayout layout, bool isTesting)
     {
-        bannerDestroyed = false;
         AdmobAdAgent.Answer("banner received", () => AdmobAdAgent.RaiseReceiveAd());
     }
 
     public void LoadBannerAd(BannerAdType adType, int y, int x, bool isTesting)
     {
-        bannerDestroyed = false;
         AdmobAdAgent.Answer("banner received", () => AdmobAdAgent.RaiseReceiveAd());
     }
 
@@ -77,12 +66,10 @@ public class AdmobAd
 
     public void RefreshBannerAd()
     {
-        bannerRefreshes++;
     }
 
     public void DestroyBannerAd()
     {
-        bannerDestroyed = true;
     }
 
     public void LoadInterstitialAd(bool isTesting)
@@ -105,12 +92,10 @@ public class AdmobAd
 
     public void DisableAd()
     {
-        adsDisabled = true;
     }
 
     public void EnableAd()
     {
-        adsDisabled = false;
     }
 }
 

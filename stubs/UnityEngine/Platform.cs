@@ -1,6 +1,6 @@
-// Stand-in for the UnityEngine game engine API (not available here): Time, Application, RuntimePlatform,
-// Screen, Debug (lines on Console.Out), TextAsset, the HideInInspector attribute, and the
-// UnityEngine.SceneManagement namespace.
+// Stand-in for the UnityEngine game engine API (not available here): Time, Application (the platform
+// is Android, the game's own), RuntimePlatform, Screen, Debug (lines on Console.Out), TextAsset, the
+// HideInInspector attribute, and the UnityEngine.SceneManagement namespace.
 using System;
 
 namespace UnityEngine
@@ -15,16 +15,15 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13
+        Android = 11
     }
 
     public static class Application
     {
-        /// <summary>A desktop player: the game sets up no ad units there.</summary>
+        /// <summary>The game is an Android game: its ad units and store links are Android's.</summary>
         public static RuntimePlatform platform
         {
-            get { return RuntimePlatform.LinuxPlayer; }
+            get { return RuntimePlatform.Android; }
         }
 
         public static void OpenURL(string url)
