@@ -12,7 +12,7 @@ public class Carte : BaseController
     public GameObject objectsPoints;
     public GameObject efectsFinish;
     public Sprite[] arraySpriteCarte;
-    int countActiveCard;
+    public int countActiveCard;
     public GameObject process;
     int setActiveIndecator;
     int setActiveNumber;
@@ -189,8 +189,8 @@ public class Carte : BaseController
 
     public void CheckCarte(int indecator, int number)
     {
-        // Holds at most two face-up cards; a third active card would overrun this array, so
-        // CountActiveCard has to keep flips to two.
+        // Holds at most two face-up cards; CountActiveCard keeps the flips to two, so no third
+        // card is active here.
         GameObject[] element = new GameObject[2];
         int count = 0;
         for (int i = 0; i < arrayCartes.Length; i++)
@@ -266,18 +266,15 @@ public class Carte : BaseController
     }
 
     /// <summary>
-    /// Counts flips in the current round: the first two calls return true, the third and fourth
-    /// return false, and the fourth resets the counter to 0.
+    /// Counts the cards face up or turning: a flip is allowed, and counted, only while fewer than
+    /// two are. A card turned back gives its flip back.
     /// </summary>
     public bool CountActiveCard()
     {
         countActiveCard++;
         if (countActiveCard > 2)
         {
-            if (countActiveCard > 3)
-            {
-                countActiveCard = 0;
-            }
+            countActiveCard--;
             return false;
         }
         return true;

@@ -106,13 +106,14 @@ public class CarteElement : InputBase {
                         // even while the first two cards are still turning.
                         if (Carte.Instance.CountActiveCard())
                         {
+                            // Set at once, so a second tap while it turns is not counted again.
+                            radio = true;
                             transform.DOLocalRotate(new Vector3(0f, 180f, 0f), 0.5f).SetEase(Ease.InOutCubic).OnComplete(() =>
                             {
                                 // Active is set only after the turn has finished, so CheckCarte
                                 // sees the card only once it is fully face up.
                                 active = true;
                                 Carte.Instance.CheckCarte(indecator, number);
-                                radio = true;
                             });
                         }
                         else
@@ -124,14 +125,16 @@ public class CarteElement : InputBase {
                 else
                 {
                     // Turns an already open card back down; this is reached only while the pair
-                    // check is not running.
+                    // check is not running. The card leaves the pair check at once and gives its
+                    // flip back when it is down.
                     if (active)
                     {
+                        active = false;
                         AudioController.PlaySound(Carte.Instance.thrw.clip);
                         transform.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.5f, RotateMode.FastBeyond360).SetEase(Ease.InOutCubic).OnComplete(() =>
                         {
-                            active = false;
                             radio = false;
+                            Carte.Instance.countActiveCard--;
                         });
                     }
                 }

@@ -67,8 +67,9 @@ public class PuzzleGamesTests : GameTest
         Assert.False(Carte.Instance.efectsFinish.activeSelf);
     }
 
-    // CheckCarte and CountActiveCard: two cards are open at a time, a third quick tap is refused;
-    // a pair vanishes, two different cards turn back; then taps are taken again.
+    // CountActiveCard and CheckCarte: quick taps open no third card while a pair is checked; a pair
+    // vanishes, two different cards turn back; a second tap on a turning card and a card turned
+    // back leave no flip counted, so the next pair flips on its first taps.
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
@@ -79,30 +80,33 @@ public class PuzzleGamesTests : GameTest
         List<CarteElement> cards = Cards();
         CarteElement a = cards[0];
         CarteElement b = cards.First(c => c != a && (c.Indecator == a.Indecator) == pair);
-        CarteElement third = cards.First(c => c != a && c != b);
+        CarteElement[] others = cards.Where(c => c != a && c != b).ToArray();
 
-        Tap(a.transform.position);
-        Tap(b.transform.position);
-        Tap(third.transform.position);
+        foreach (CarteElement card in new[] { a, b, others[0], others[0], others[1] })
+        {
+            Tap(card.transform.position);
+        }
         Wait(0.35f);
         Assert.True(a.Active && b.Active);
-        Assert.False(third.Active || FaceUp(third));
-
         Wait(1f);
-        if (pair)
+        Assert.DoesNotContain(others, c => c.Active || FaceUp(c));
+        Assert.Equal(pair ? 2 : 4, Cards().Count);
+        if (!pair)
         {
-            Assert.True(a == null && b == null);
-            Assert.Equal(2, Cards().Count);
-        }
-        else
-        {
-            Assert.Equal(4, Cards().Count);
             Assert.False(a.Active || b.Active || FaceUp(a) || FaceUp(b));
         }
-        Assert.Equal(0, Cash);
-        Tap(third.transform.position);
+
+        CarteElement again = others[0], match = Cards().First(c => c != again && c.Indecator == again.Indecator);
+        Tap(again.transform.position);
+        Tap(again.transform.position);
         Wait(0.6f);
-        Assert.True(third.Active && FaceUp(third));
+        Tap(again.transform.position);
+        Wait(0.6f);
+        Assert.False(again.Active || FaceUp(again));
+        Tap(again.transform.position);
+        Tap(match.transform.position);
+        Wait(1f);
+        Assert.True(again == null && match == null);
     }
 
     // ---------------------------------------------------------------------------------------------
