@@ -182,6 +182,31 @@ public class AlbumGamesTests : GameTest
         Near(GameScene.AlbumSlot(kind), sticker.transform.position);
     }
 
+    // Sticker: the release is its own, wherever the finger is; the table it goes back to is the
+    // one drawn. Dropped on a button it goes back and is no longer held, so a later drag buys nothing.
+    [Fact]
+    public void GaleryStickerDroppedOffTheTableOrOnAButtonGoesBackAndIsNotHeld()
+    {
+        OpenGalery("cash=60");
+        Sticker sticker = TopOfPile();
+        Vector2 tableEnd = new Vector2(4.6f, -0.5f);
+        Drag(sticker.transform.position, tableEnd);
+        Wait(0.5f);
+        Near(tableEnd, sticker.transform.position);
+        Drag(tableEnd, new Vector2(1.5f, 2.3f));
+        Wait(0.5f);
+        Near(GameScene.TableCenter, sticker.transform.position);
+
+        Drag(GameScene.TableCenter, GameScene.AddButtonPosition);
+        Wait(0.5f);
+        Near(GameScene.TableCenter, sticker.transform.position);
+        Assert.False(Galery.Instance.CurentSticker);
+        Drag(new Vector2(-7f, -3f), GameScene.BuySpot);
+        Wait(0.5f);
+        Assert.Equal(60, Cash);
+        Assert.Equal(0, PlayerPrefs.GetInt("sticker" + sticker.NumberSprite));
+    }
+
     [Theory]
     [InlineData(24, false)]
     [InlineData(25, true)]
