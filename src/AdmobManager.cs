@@ -325,6 +325,7 @@ public class AdmobManager : MonoBehaviour {
         }
 
         isBannerReady = true; // ad is loaded and ready to be shown
+        isBannerLoading = false;
         // A pending show is honoured once and then cleared.
         if (showIfBannerReady)
         {
@@ -402,11 +403,14 @@ public class AdmobManager : MonoBehaviour {
             print( this.GetType().ToString() + " - OnFailedToReceiveAdInterstitial() Fired. Error: " + error );
         }
 
-        // Retries immediately and keeps any pending show request.
+        // Retries immediately and keeps any pending show request, but only while ads are enabled.
         isInterstitialLoading = false;
 
         // Load a new interstitial
-        LoadInterstitial(showIfInterstitialReady);
+        if (!isAdvertsDisabled)
+        {
+            LoadInterstitial(showIfInterstitialReady);
+        }
     }
     
     void OnPresentScreenInterstitial() {

@@ -511,19 +511,20 @@ public class Coloring : BaseController
     
 	public override void Process () 
 	{
-	    // After more than 10 s without a tap, the help button pulses about every 25 frames; any
-	    // tap resets the scale.
+	    // After more than 10 s without a tap, the help button pulses 25 frames after the last pulse
+	    // ended; any tap resets the scale and k.
 	    if (Time.time - timeActive > 10)
 	    {
 	        k += 0.04f;
 	        if (Mathf.FloorToInt(k) == 1)
 	        {
+	            k = 2;
 	            buttonHelp.transform.DOScale(new Vector3(1.3f, 1.3f, 1), 0.2f).SetEase(Ease.InBounce).OnComplete(() =>
 	            {
 	                buttonHelp.transform.DOScale(Vector3.one, 0.1f).SetEase(Ease.InBounce).OnComplete(() =>
 	                {
-	                    // Reset only when the pulse finishes; k keeps growing meanwhile, so
-	                    // floor(k) passes 1 and no further pulse starts until then.
+	                    // Reset only when the pulse finishes; k was set past 1 at its start, so
+	                    // no further pulse starts until then.
 	                    k = 0;
 	                });
 	            });
@@ -531,6 +532,7 @@ public class Coloring : BaseController
 	    }
 	    else
 	    {
+	        k = 0;
 	        buttonHelp.transform.localScale = Vector3.one;
 	    }
 	}

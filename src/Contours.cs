@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 using LitJson;
+using System.Globalization;
 
 /// <summary>
 /// Drives one connect-the-dots round: builds points from the JSON level data, tracks the line being
@@ -159,8 +160,8 @@ public class Contours : BaseController
         arrayLevelPoint[level].positionsPoint = new string[2, points.Length];
         for (int i = 0; i < points.Length; i++)
         {
-            arrayLevelPoint[level].positionsPoint[0, i] = points[i].transform.position.x.ToString();
-            arrayLevelPoint[level].positionsPoint[1, i] = points[i].transform.position.y.ToString();
+            arrayLevelPoint[level].positionsPoint[0, i] = points[i].transform.position.x.ToString(CultureInfo.InvariantCulture);
+            arrayLevelPoint[level].positionsPoint[1, i] = points[i].transform.position.y.ToString(CultureInfo.InvariantCulture);
         }
         SaveToJson();
     }
@@ -188,9 +189,9 @@ public class Contours : BaseController
         Vector2[] positionsPoint = new Vector2[countPointTemp];
         for (int p = 0; p < countPointTemp; p++)
         {
-            // float.Parse uses the current culture, so the stored decimal separator must match it.
-            positionsPoint[p].x = float.Parse(JSON["level"][level]["PositionsPoints"][0][p].ToString());
-            positionsPoint[p].y = float.Parse(JSON["level"][level]["PositionsPoints"][1][p].ToString());
+            // The data file stores '.' decimals, read the same whatever the device's culture.
+            positionsPoint[p].x = float.Parse(JSON["level"][level]["PositionsPoints"][0][p].ToString(), CultureInfo.InvariantCulture);
+            positionsPoint[p].y = float.Parse(JSON["level"][level]["PositionsPoints"][1][p].ToString(), CultureInfo.InvariantCulture);
         }
         objectMal.GetComponent<SpriteRenderer>().sprite = arraySpriteObj[level];
         background.GetComponent<SpriteRenderer>().sprite = arraySpriteFon[level];

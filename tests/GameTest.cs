@@ -1,6 +1,7 @@
 // Base of the tests: each test starts the game as the player does, on a fresh PlayerPrefs file,
 // with the Random seed fixed, and touches it through the player's touch screen.
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -10,6 +11,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+    readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
     protected GameTest()
     {
@@ -47,6 +49,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         EngineLoop.Reset();
+        CultureInfo.CurrentCulture = culture;
         File.Delete(prefsFile);
     }
 }

@@ -99,6 +99,11 @@ public class MenuAndLevelsTests : GameTest
         Assert.Contains("Ads: banner shown", Output(() => Tap(GameScene.MenuButtonPosition)));
         Assert.Equal(GameManager.Scenes.Menu, Layout);
         Assert.True(AdmobManager.Instance.isBannerVisible);
+
+        // A destroyed banner is loaded again when it is asked for.
+        AdmobManager.Instance.DestroyBanner();
+        Assert.Contains("Ads: banner received", Output(() => { AdmobManager.Instance.LoadBanner(true); Wait(0.1f); }));
+        Assert.True(AdmobManager.Instance.isBannerReady);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Carte, Cleaning and Contours played through the player's touch screen, and the rules they rest on.
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -223,8 +224,11 @@ public class PuzzleGamesTests : GameTest
     [Fact]
     public void ContoursJoinedInOrderShowsThePicturePaysAndOpensTheNextLevel()
     {
+        // A device whose decimal separator is a comma reads the level file the same.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         GameObject[] points = OpenContours(9);
         Assert.Equal(8, points.Length);
+        Assert.Equal(new Vector3(3.4f, 0.6f, -2f), points[1].transform.position);
         Assert.All(points, p => Assert.False(p.GetComponent<Collider2D>().enabled));
         Wait(2.5f);
         Assert.All(points, p => Assert.True(p.GetComponent<Collider2D>().enabled && p.transform.localScale == Vector3.one));
